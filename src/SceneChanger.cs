@@ -64,9 +64,7 @@ namespace SceneChanger
                 if (markermain != null) __instance.m_cameraMarkerMain = markermain;
 
                 Transform markerstart = startscene.transform.Find("STARTPOSITION");
-                // This runs after the MAINPOSITION check, so when both markers exist STARTPOSITION
-                // wins the main camera slot.
-                if (markerstart != null) __instance.m_cameraMarkerMain = markerstart;
+                if (markerstart != null) __instance.m_cameraMarkerStart = markerstart;
 
                 foreach (Heightmap heightmap in startscene.GetComponentsInChildren<Heightmap>(true))
                 {
