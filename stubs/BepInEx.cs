@@ -1,4 +1,4 @@
-// Stand-in for the BepInEx loader: the host adds the plugin to an object, which runs its Awake.
+// Stand-in for the BepInEx loader's types; the host adds the plugin to an object.
 namespace BepInEx;
 
 public class BepInPlugin : System.Attribute

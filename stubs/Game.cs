@@ -26,25 +26,25 @@ public class FejdStartup : MonoBehaviour
 
 public static class StartScene
 {
-    // Loading a scene replaces the one before; the menu comes last, and its Awake runs then.
+    // Loading a scene replaces the one before.
     public static FejdStartup Load()
     {
         Scene.roots.Clear();
-        Add(Add(null, "Static"), "Terrain").AddComponent<Heightmap>().m_material = new Material { name = "stock terrain" };
-        GameObject root = Add(null, "StartGui");
-        GameObject menu = Add(root, "Menu");
-        GameObject merch = Add(menu, "StartGui_MerchButton");
-        Add(merch, "merchstore").AddComponent<Image>();
+        Add("Terrain", Add("Static")).AddComponent<Heightmap>().m_material = new Material { name = "stock terrain" };
+        GameObject root = Add("StartGui");
+        GameObject menu = Add("Menu", root);
+        GameObject merch = Add("StartGui_MerchButton", menu);
+        Add("merchstore", merch).AddComponent<Image>();
         merch.AddComponent<Button>();
-        Add(merch, "URL");
-        Add(menu, "Canvas Changelog");
-        Add(menu, "modded_text");
-        Add(Add(menu, "Logo"), "LOGO").AddComponent<Image>().sprite = new Sprite { name = "stock logo" };
-        Add(menu.transform.Find("Logo").gameObject, "Mistlands");
+        Add("URL", merch);
+        Add("Canvas Changelog", menu);
+        Add("modded_text", menu);
+        Add("LOGO", Add("Logo", menu)).AddComponent<Image>().sprite = new Sprite { name = "stock logo" };
+        Add("Mistlands", menu.transform.Find("Logo").gameObject);
         return root.AddComponent<FejdStartup>();
     }
 
-    private static GameObject Add(GameObject parent, string name)
+    private static GameObject Add(string name, GameObject parent = null)
     {
         GameObject added = new GameObject { name = name };
         added.transform.parent = parent?.transform;

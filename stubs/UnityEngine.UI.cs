@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI: only the members that the plugin and the example call.
+// Stand-in for Unity's UI, with only the members that are called.
 namespace UnityEngine.UI;
 
 public class Image : Component

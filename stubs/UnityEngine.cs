@@ -1,8 +1,4 @@
-// Stand-in for the Unity engine: only the members that the plugin, the game and the example call.
-using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
+// Stand-in for the Unity engine, with only the members that are called.
 using System.Reflection;
 
 namespace UnityEngine;
@@ -11,23 +7,21 @@ public class Object
 {
     public string name;
 
-    public static GameObject Instantiate(GameObject original, Transform parent) => Copy(original, parent, "(Clone)");
-
-    private static GameObject Copy(GameObject original, Transform parent, string suffix)
+    public static GameObject Instantiate(GameObject original, Transform parent)
     {
-        GameObject copy = new GameObject { name = original.name + suffix };
+        GameObject copy = new GameObject { name = original.name + "(Clone)" };
         copy.transform.parent = parent;
         foreach (Component component in original.components.Skip(1))
             copy.Add((Component)component.MemberwiseClone());
         foreach (Transform child in original.transform.children)
-            Copy(child.gameObject, copy.transform, "");
+            Instantiate(child.gameObject, copy.transform).name = child.name;
         return copy;
     }
 }
 
 public class GameObject : Object
 {
-    // The first is the transform: a RectTransform, as UI objects have, on every object here.
+    // The first is the transform, a RectTransform here as on UI objects.
     internal readonly List<Component> components = new();
 
     public GameObject()
@@ -43,7 +37,7 @@ public class GameObject : Object
 
     public void SetActive(bool value) => activeSelf = value;
 
-    // The engine runs Awake as soon as a component is added or copied.
+    // The engine runs Awake as soon as a component is added.
     internal Component Add(Component component)
     {
         component.gameObject = this;
@@ -77,23 +71,22 @@ public class Component : Object
 public class Transform : Component
 {
     internal readonly List<Transform> children = new();
-    private Transform up;
     public Vector3 localScale;
 
     public Transform parent
     {
-        get => up;
+        get;
         set
         {
             // A transform without a parent is one of the scene's roots.
-            (up?.children ?? Scene.roots).Remove(this);
+            (field?.children ?? Scene.roots).Remove(this);
             (value?.children ?? Scene.roots).Add(this);
-            up = value;
+            field = value;
         }
     }
 
     public Transform Find(string path) => path.Split('/')
-        .Aggregate(this, (found, part) => found?.children.Find(child => child.gameObject.name == part));
+        .Aggregate(this, (found, part) => found?.children.Find(child => child.name == part));
 }
 
 public class RectTransform : Transform
@@ -134,16 +127,13 @@ public struct Scene
     public GameObject[] GetRootGameObjects() => roots.Select(root => root.gameObject).ToArray();
 }
 
-// A bundle is text, a line an asset: "<type> <path>". A prefab's objects are the lines under its
-// name, parents first, each typed with the component that it carries.
+// A bundle is text, a line an asset: "<type> <path>"; a prefab's objects follow it, parents first.
 public class AssetBundle : Object
 {
     private string[] assets;
 
-    public static AssetBundle LoadFromStream(Stream stream) => new AssetBundle
-    {
-        assets = new StreamReader(stream).ReadToEnd().Split('\n', StringSplitOptions.RemoveEmptyEntries)
-    };
+    public static AssetBundle LoadFromStream(Stream stream) =>
+        new AssetBundle { assets = new StreamReader(stream).ReadToEnd().Split('\n') };
 
     public static AssetBundle LoadFromFile(string path) => LoadFromStream(File.OpenRead(path));
 

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Linq;
 using HarmonyLib;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,7 +5,7 @@ using Xunit;
 
 public class JobTests
 {
-    // The loader starts the plugin once, so its patches are applied once for all tests.
+    // As with the loader, the plugin starts once for all tests.
     static JobTests() => new GameObject().AddComponent<SceneChanger.SceneChanger>();
 
     private readonly FejdStartup menu = StartScene.Load();
@@ -26,11 +23,10 @@ public class JobTests
         Image merch = Find("StartGui_MerchButton/merchstore").GetComponent<Image>();
         Assert.Equal(("Static", false, "START_SCENE(Clone)", "stock terrain"),
             (roots[0].name, roots[0].activeSelf, roots[2].name, roots[2].GetComponentInChildren<Heightmap>().m_material.name));
-        Assert.Equal(("LOGO", "SKYBOX", "PATREON", new Vector2(400f, 100f), new Vector3(1f, 1f, 1f)),
-            (Find("Logo/LOGO").GetComponent<Image>().sprite.name, RenderSettings.skybox.name, merch.sprite.name,
-                merch.rectTransform.sizeDelta, merch.rectTransform.localScale));
-        Assert.Equal(("MAINPOSITION", "CREDITSPOSITION", "STARTPOSITION"), (menu.m_cameraMarkerMain.name,
-            menu.m_cameraMarkerCredits.name, menu.m_cameraMarkerStart.name));
+        Assert.Equal(("MAINPOSITION", "CREDITSPOSITION", "STARTPOSITION", "LOGO", "SKYBOX", "PATREON", new Vector2(400f, 100f),
+            new Vector3(1f, 1f, 1f)), (menu.m_cameraMarkerMain.name, menu.m_cameraMarkerCredits.name, menu.m_cameraMarkerStart.name,
+            Find("Logo/LOGO").GetComponent<Image>().sprite.name, RenderSettings.skybox.name, merch.sprite.name,
+            merch.rectTransform.sizeDelta, merch.rectTransform.localScale));
         Assert.DoesNotContain(new[] { "Logo/Mistlands", "Canvas Changelog", "StartGui_MerchButton/URL" }, path => Find(path).activeSelf);
     }
 
@@ -40,7 +36,7 @@ public class JobTests
         StringWriter opened = new StringWriter();
         Console.SetOut(opened);
         menu.OnMerchStoreButton();
-        Assert.Equal("Opened https://donate.example/scene-author" + Environment.NewLine, opened.ToString());
+        Assert.Equal("Opened https://donate.example/scene-author", opened.ToString().Trim());
     }
 
     [Fact]
