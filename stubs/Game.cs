@@ -39,8 +39,9 @@ public static class StartScene
         Add("URL", merch);
         Add("Canvas Changelog", menu);
         Add("modded_text", menu);
-        Add("LOGO", Add("Logo", menu)).AddComponent<Image>().sprite = new Sprite { name = "stock logo" };
-        Add("Mistlands", menu.transform.Find("Logo").gameObject);
+        GameObject logo = Add("Logo", menu);
+        Add("LOGO", logo).AddComponent<Image>().sprite = new Sprite { name = "stock logo" };
+        Add("Mistlands", logo);
         return root.AddComponent<FejdStartup>();
     }
 
