@@ -70,7 +70,7 @@ namespace SceneChanger
                 {
                     // This edits the heightmaps on the loaded prefab, so it must come before
                     // Instantiate for the copy to carry the stock terrain material.
-                    heightmap.m_material = mainmenu.GetComponentInChildren<Heightmap>().m_material;
+                    heightmap.m_material = mainmenu.GetComponentInChildren<Heightmap>(true).m_material;
                 }
 
                 RenderSettings.skybox = asset.LoadAsset<Material>("SKYBOX");

@@ -51,12 +51,11 @@ public class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    // Hidden objects are searched too.
-    public T GetComponentInChildren<T>() => GetComponentsInChildren<T>(true).FirstOrDefault();
+    public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
-    public T[] GetComponentsInChildren<T>(bool includeInactive) => components.OfType<T>()
-        .Concat(transform.children.SelectMany(child => child.gameObject.GetComponentsInChildren<T>(true)))
-        .ToArray();
+    public T[] GetComponentsInChildren<T>(bool includeInactive) => activeSelf || includeInactive ? components.OfType<T>()
+        .Concat(transform.children.SelectMany(child => child.gameObject.GetComponentsInChildren<T>(includeInactive)))
+        .ToArray() : [];
 }
 
 public class Component : Object
