@@ -29,7 +29,7 @@ namespace SceneChanger
         }
 
         [HarmonyPatch(typeof(FejdStartup), nameof(FejdStartup.Awake))]
-        private static class FejdStartup__Patch
+        private static class FejdStartup_Awake_Patch
         {
             [System.Diagnostics.CodeAnalysis.SuppressMessage("ReSharper", "UnusedMember.Local")]
             [JetBrains.Annotations.UsedImplicitly]
