@@ -36,8 +36,7 @@ namespace SceneChanger
             private static void Postfix(FejdStartup __instance)
             {
                 // Disable native main menu
-                GameObject mainmenu = __instance.gameObject.scene.GetRootGameObjects().First(x => x.name == "Static")
-                    .gameObject;
+                GameObject mainmenu = __instance.gameObject.scene.GetRootGameObjects().First(x => x.name == "Static");
                 // First above throws if the scene has no root object named "Static".
                 mainmenu.SetActive(false);
 

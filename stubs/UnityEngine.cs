@@ -31,7 +31,6 @@ public class GameObject : Object
     }
 
     public bool activeSelf = true;
-    public GameObject gameObject => this;
     public Transform transform => (Transform)components[0];
     public Scene scene => default;
 
