@@ -3,10 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests
+public class SceneChangerTests
 {
     // As with the loader, the plugin starts once for all tests.
-    static JobTests() => new GameObject().AddComponent<SceneChanger.SceneChanger>();
+    static SceneChangerTests() => new GameObject().AddComponent<SceneChanger.SceneChanger>();
 
     private readonly FejdStartup menu = StartScene.Load();
 
